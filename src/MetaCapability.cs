@@ -1,0 +1,17 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using Core.Domain.Conditions;
+using Core.Domain.Constants;
+using Core.Domain.Primitives;
+using Core.Domain.Primitives.Adapter;
+using Newtonsoft.Json;
+
+namespace Core.AlgoFormat {
+  [Serializable]
+  public record MetaCapability {
+    /// <summary>
+    /// Equality between capability records compares only this value.
+    /// </summary>
+    public MetaCapabilityType CapabilityType { get; init; }
+  }
+}

@@ -1,0 +1,23 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using Core.Domain.Conditions;
+using Core.Domain.Constants;
+using Core.Domain.Primitives;
+using Core.Domain.Primitives.Adapter;
+using Newtonsoft.Json;
+
+namespace Core.AlgoFormat {
+  [Serializable]
+  public record MetaCustomAttributeArgument {
+    public MetaCustomAttributeArgument() {
+      TypeFullName = string.Empty;
+    }
+
+    public string TypeFullName { get; init; }
+    /// <summary>
+    /// Value is untyped and may be null, so TypeFullName is the only type information held here.
+    /// </summary>
+    public object? Value { get; init; }
+
+  }
+}

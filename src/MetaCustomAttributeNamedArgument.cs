@@ -1,0 +1,21 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using Core.Domain.Conditions;
+using Core.Domain.Constants;
+using Core.Domain.Primitives;
+using Core.Domain.Primitives.Adapter;
+using Newtonsoft.Json;
+
+namespace Core.AlgoFormat {
+  [Serializable]
+  public record MetaCustomAttributeNamedArgument : MetaCustomAttributeArgument {
+    /// <summary>
+    /// The base constructor runs first, so TypeFullName and Name both start empty.
+    /// </summary>
+    public MetaCustomAttributeNamedArgument() {
+      Name = string.Empty;
+    }
+
+    public string Name { get; init; }
+  }
+}

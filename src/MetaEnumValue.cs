@@ -1,0 +1,25 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using Core.Domain.Conditions;
+using Core.Domain.Constants;
+using Core.Domain.Primitives;
+using Core.Domain.Primitives.Adapter;
+using Newtonsoft.Json;
+
+namespace Core.AlgoFormat {
+  [Serializable]
+  public record MetaEnumValue {
+    public MetaEnumValue() {
+      Name = string.Empty;
+    }
+
+    /// <summary>
+    /// MetaEnumParameter checks parsed values against this. Duplicate values are accepted here.
+    /// </summary>
+    public long Value { get; init; }
+    public string Name { get; init; }
+
+  }
+
+
+}

@@ -1,0 +1,79 @@
+using System.Text;
+using Core.Domain.Primitives;
+
+namespace Core.AlgoFormat;
+
+/// <summary>
+/// Record holding a chart time period setting; unlike the colour setting, a value that cannot be
+/// read is rejected rather than replaced.
+/// </summary>
+[Serializable]
+public sealed record MetaFramePeriodParameter : MetaParameter<FramePeriod>
+{
+    protected override Type EqualityContract
+    {
+        get
+        {
+            return typeof(MetaFramePeriodParameter);
+        }
+    }
+
+    public override FramePeriod ParseTypedValue(object value)
+    {
+        if (value is FramePeriod)
+        {
+            FramePeriod result1 = (FramePeriod)value;
+            return result1;
+        }
+
+        // A null value becomes an empty string, which then goes to FramePeriod.TryParse like any
+        // other text.
+        var conversion = Convert.ToString(value) ?? string.Empty;
+        FramePeriod result;
+        // A failed parse throws ArgumentOutOfRangeException naming PropertyName and carrying the
+        // raw value, so callers must handle unknown periods.
+        if (!Domain.Primitives.FramePeriod.TryParse(conversion, out result))
+            throw new ArgumentOutOfRangeException(PropertyName, value, "Unexpected parameter value");
+        return result;
+    }
+
+    public override string ToString()
+    {
+        StringBuilder stringBuilder = new StringBuilder();
+        stringBuilder.Append("MetaFramePeriodParameter");
+        stringBuilder.Append(" { ");
+        if (PrintMembers(stringBuilder))
+        {
+            stringBuilder.Append(' ');
+        }
+        stringBuilder.Append('}');
+        return stringBuilder.ToString();
+    }
+
+    protected override bool PrintMembers(StringBuilder builder)
+    {
+        return base.PrintMembers(builder);
+    }
+
+    public override int GetHashCode()
+    {
+        return base.GetHashCode();
+    }
+
+    /// <summary>
+    /// A reference match returns true at once, before the base comparison runs.
+    /// </summary>
+    public bool Equals(MetaFramePeriodParameter? other)
+    {
+        if (ReferenceEquals(this, other)) return true;
+        return base.Equals(other);
+    }
+
+    private MetaFramePeriodParameter(MetaFramePeriodParameter original) : base(original)
+    {
+    }
+
+    public MetaFramePeriodParameter() 
+    {
+    }
+}
