@@ -1,10 +1,7 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Numerics;
-using Core.Domain.Conditions;
-using Core.Domain.Constants;
 using Core.Domain.Primitives;
-using Core.Domain.Primitives.Adapter;
 using Newtonsoft.Json;
 
 namespace Core.AlgoFormat {

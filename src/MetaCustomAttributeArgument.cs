@@ -1,9 +1,6 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
-using Core.Domain.Conditions;
-using Core.Domain.Constants;
 using Core.Domain.Primitives;
-using Core.Domain.Primitives.Adapter;
 using Newtonsoft.Json;
 
 namespace Core.AlgoFormat {

@@ -26,7 +26,7 @@ public static class ReflectionProxyExtensions
     public static T? GetNamedArgumentValue<T>(
         this IReflectionCustomAttributeProxy attribute,
         string argumentName,
-        T? fallbackValue)
+        T? fallbackValue = default)
     {
         // SingleOrDefault throws if the attribute somehow lists the same named argument twice.
         var argument = attribute.NamedArguments.SingleOrDefault(p => p.MemberName == argumentName);
