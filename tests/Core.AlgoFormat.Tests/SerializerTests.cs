@@ -18,7 +18,7 @@ public class SerializerTests
             """);
         var type = ComposeAssembly(new MetaProvider { ParameterSets = new[] { setFile } }, FullIndicator()).MetaTypes.Single();
         File.Delete(setFile);
-        var bundle = new MetaBundle { ApiVersion = SemanticVersion.Parse("1.2.3"), Timestamp = new DateTime(2026, 1, 2), TargetFramework = TargetFramework.Net6, Flags = type.Flags, Types = new[] { type } };
+        var bundle = new MetaBundle { ApiVersion = SemanticVersion.Parse("1.2.3"), Timestamp = new DateTime(2026, 1, 2), Flags = type.Flags, Types = new[] { type } };
 
         var json = MetaSerializer.Instance.SerializeToBytes(bundle);
         var back = MetaSerializer.Instance.DeserializeFromBytes<MetaBundle>(json);
@@ -46,6 +46,7 @@ public class SerializerTests
         var attribute = MetaSerializer.Instance.DeserializeFromBytes<MetaCustomAttribute>(Encoding.UTF8.GetBytes(json));
 
         Assert.Equal(new object[] { 3, new[] { 1.5, 2 }, "4", new[] { "a", "b" } }, attribute.CtorArguments.Select(a => a.Value));
+        Assert.IsType<string[]>(attribute.CtorArguments[3].Value);
         Assert.Equal(("Level", (object)5L), (attribute.NamedArguments[0].Name, attribute.NamedArguments[0].Value));
     }
 
