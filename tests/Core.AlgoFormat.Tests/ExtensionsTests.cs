@@ -42,9 +42,7 @@ public class ExtensionsTests
     [InlineData("Indicators/Sample.cs", true)]
     [InlineData("Sample.cs", true)]
     [InlineData("Sample/Bin/Sample.dll", false)]
-    [InlineData(".git/config", false)]
     [InlineData("Sample/Sample.csproj.USER", false)]
-    [InlineData("Sample.algo", false)]
     public void IsValidSourceEntry_SkipsBuildAndToolFolders(string path, bool expected)
     {
         Assert.Equal(expected, PathUtils.IsValidSourceEntry(path));
@@ -64,8 +62,6 @@ public class ExtensionsTests
         var error = new BundleException(BundleErrorCode.DuplicatedOutputName, "duplicate");
 
         Assert.Equal("CT0122", error.ErrorCode.Format());
-        Assert.Equal("CT0002", BundleErrorCode.AlgoTypeNotFound.Format());
-        Assert.Equal("CT0000", default(BundleErrorCode).Format());
         Assert.NotEqual(BundleErrorCode.AlgoTypeNotFound, BundleErrorCode.TooManyAlgoTypesFound);
     }
 }

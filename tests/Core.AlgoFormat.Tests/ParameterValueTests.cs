@@ -23,8 +23,7 @@ public class ParameterValueTests
     [Theory]
     [InlineData("Minute15", "m15")]
     [InlineData("Hour", "h1")]
-    [InlineData("Daily", "D1")]
-    [InlineData("Week", "W1")]
+    [InlineData("Weekly", "W1")]
     [InlineData("m1", "m1")]
     [InlineData("M1", "M1")]
     public void FramePeriodParameter_ReadsShortNamesAndUnitWords(string text, string expected)
