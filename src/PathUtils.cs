@@ -51,7 +51,9 @@ namespace Core.AlgoFormat
 
         internal static string GetRelativePath(string relativeTo, string path)
         {
-            var baseUri = new Uri(relativeTo);
+            // The base is a directory: without a trailing separator Uri would take its last segment
+            // as a file name.
+            var baseUri = new Uri(Path.EndsInDirectorySeparator(relativeTo) ? relativeTo : relativeTo + Path.DirectorySeparatorChar);
             var targetUri = new Uri(path);
             var relative = baseUri.MakeRelativeUri(targetUri);
             // Paths with no common root, such as different drives, give an absolute URI, so the

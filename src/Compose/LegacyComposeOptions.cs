@@ -112,8 +112,9 @@ namespace Core.AlgoFormat.Compose
             private static string[] GetGacAssemblyPaths()
             {
                 // Resource satellite assemblies are excluded since they hold no types to reflect
-                // on.
+                // on; a GAC folder that does not exist, as off Windows, adds nothing.
                 return (from gacDir in GetGacDirectories()
+                        where Directory.Exists(gacDir)
                         from path in Directory.EnumerateFiles(gacDir, "*.dll", SearchOption.AllDirectories)
                         where !path.EndsWith(".resources.dll", StringComparison.OrdinalIgnoreCase)
                         select path)

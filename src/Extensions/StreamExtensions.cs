@@ -53,9 +53,9 @@ namespace Core.AlgoFormat.Extensions
         {
             // The buffer is allocated even on failure; a negative count throws here.
             buffer = new byte[bytesCount];
-            // A single Read may return fewer bytes than asked even before end of stream, which is
-            // reported as failure here.
-            return stream.Read(buffer, 0, bytesCount) == bytesCount;
+            // Reads until bytesCount bytes have arrived or the stream ends, since a single Read may
+            // return fewer bytes than asked before end of stream.
+            return stream.ReadAtLeast(buffer, bytesCount, false) == bytesCount;
         }
 
         /// <summary>
@@ -83,7 +83,7 @@ namespace Core.AlgoFormat.Extensions
         /// <returns>True if was able to read a 4 byte network ordering value.</returns>
         public static bool TryReadNetworkInt(this Stream stream, out int value)
         {
-            // Four bytes must arrive in one Read; a partial read yields false with value zero.
+            // Fewer than four bytes before end of stream yields false with value zero.
             if (stream.TryReadBytes(4, out var bytes))
             {
                 // ToInt32 reads host order, so NetworkToHostOrder undoes the big-endian layout;

@@ -63,7 +63,7 @@ internal class CustomAttributeArgumentConverter : JsonConverter<MetaCustomAttrib
     /// </summary>
     private static Type GetArgumentType(string? typeFullName, JToken? argumentValue)
     {
-        var type = Type.GetType(typeFullName!);
+        var type = typeFullName == null ? null : Type.GetType(typeFullName);
         if (type == null || !IsAttributeArgumentType(type))
         {
             if (argumentValue is not JArray)

@@ -20,9 +20,8 @@ public class FramePeriodConverter : JsonConverter<FramePeriod?>
     public override FramePeriod? ReadJson(JsonReader reader, Type objectType, FramePeriod? existingValue,
         bool hasExistingValue, JsonSerializer serializer)
     {
-        // Null is accepted only when there is no existing value; a null token with an existing
-        // value ends in FormatException.
-        if (reader.Value == null && existingValue == null)
+        // A null token reads back as null, whatever value the property held before.
+        if (reader.Value == null)
         {
             return null;
         }

@@ -30,10 +30,11 @@ public class LegacyComposeOptionsTests
         // that hold backslashes; the test lays them out in a temporary working directory.
         var workDir = Directory.CreateTempSubdirectory("gac").FullName;
         var msil = Path.Combine(workDir, @"Microsoft.NET\assembly\GAC_MSIL", "System.Core");
-        var gac64 = Path.Combine(workDir, @"Microsoft.NET\assembly\GAC_64");
+        // The folder of the other bitness is not scanned, and the matching one is missing.
+        var otherGac = Path.Combine(workDir, Environment.Is64BitOperatingSystem ? @"Microsoft.NET\assembly\GAC_32" : @"Microsoft.NET\assembly\GAC_64");
         Directory.CreateDirectory(msil);
-        Directory.CreateDirectory(gac64);
-        foreach (var file in new[] { Path.Combine(msil, "System.Core.dll"), Path.Combine(msil, "System.Core.resources.dll"), Path.Combine(gac64, "mscorlib.dll") })
+        Directory.CreateDirectory(otherGac);
+        foreach (var file in new[] { Path.Combine(msil, "System.Core.dll"), Path.Combine(msil, "System.Core.resources.dll"), Path.Combine(otherGac, "mscorlib.dll") })
         {
             File.WriteAllBytes(file, Array.Empty<byte>());
         }
@@ -54,7 +55,7 @@ public class LegacyComposeOptionsTests
 
         var provider = legacy.MetaProvider;
         Assert.True(provider.AllowInternals && provider.AllowStaticProperties);
-        Assert.Equal(new[] { "System.Core.dll", "mscorlib.dll", "Algo.API.dll" }, options.Paths.Select(Path.GetFileName));
+        Assert.Equal(new[] { "System.Core.dll", "Algo.API.dll" }, options.Paths.Select(Path.GetFileName));
         Assert.Equal("/api/Algo.API.dll", options.Paths[^1]);
     }
 }

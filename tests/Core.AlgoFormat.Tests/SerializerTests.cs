@@ -39,15 +39,29 @@ public class SerializerTests
              "CtorArguments": [{"TypeFullName": "System.Int32", "Value": 3},
                                {"TypeFullName": "System.Double[]", "Value": [1.5, 2]},
                                {"TypeFullName": "Demo.Unknown", "Value": 4},
-                               {"TypeFullName": "System.DateTime", "Value": ["a", "b"]}],
+                               {"TypeFullName": "System.DateTime", "Value": ["a", "b"]},
+                               {"Value": 6}],
              "NamedArguments": [{"Name": "Level", "TypeFullName": "System.Int64", "Value": 5}]}
             """;
 
         var attribute = MetaSerializer.Instance.DeserializeFromBytes<MetaCustomAttribute>(Encoding.UTF8.GetBytes(json));
 
-        Assert.Equal(new object[] { 3, new[] { 1.5, 2 }, "4", new[] { "a", "b" } }, attribute.CtorArguments.Select(a => a.Value));
+        Assert.Equal(new object[] { 3, new[] { 1.5, 2 }, "4", new[] { "a", "b" }, "6" }, attribute.CtorArguments.Select(a => a.Value));
         Assert.IsType<string[]>(attribute.CtorArguments[3].Value);
         Assert.Equal(("Level", (object)5L), (attribute.NamedArguments[0].Name, attribute.NamedArguments[0].Value));
+    }
+
+    private sealed record Chart
+    {
+        public FramePeriod? Period { get; init; } = FramePeriod.Hour;
+    }
+
+    [Fact]
+    public void FramePeriod_ReadsANullBackOverADefault()
+    {
+        var json = MetaSerializer.Instance.SerializeToBytes(new Chart { Period = null });
+
+        Assert.Null(MetaSerializer.Instance.DeserializeFromBytes<Chart>(json).Period);
     }
 
     [Fact]
