@@ -1,7 +1,4 @@
 using System;
-using System.Diagnostics.CodeAnalysis;
-using Core.Domain.Primitives;
-using Newtonsoft.Json;
 
 namespace Core.AlgoFormat {
   [Serializable]

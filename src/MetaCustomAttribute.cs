@@ -1,8 +1,4 @@
 using System;
-using System.Diagnostics.CodeAnalysis;
-using System.Numerics;
-using Core.Domain.Primitives;
-using Newtonsoft.Json;
 
 namespace Core.AlgoFormat {
   [Serializable]

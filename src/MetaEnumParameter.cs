@@ -1,9 +1,5 @@
 using System;
-using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using System.Net.Sockets;
-using Core.Domain.Primitives;
-using Newtonsoft.Json;
 
 namespace Core.AlgoFormat {
   [Serializable]

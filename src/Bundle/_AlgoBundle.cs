@@ -1,8 +1,6 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
-using System.Security.Cryptography;
 using System.Text;
-using Newtonsoft.Json;
 
 namespace Core.AlgoFormat.Bundle;
 

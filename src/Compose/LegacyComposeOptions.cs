@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
 using Core.AlgoFormat.Compose.ReflectionProxy;
 using Core.AlgoFormat.Extensions;
 

@@ -6,7 +6,6 @@ using Core.AlgoFormat.Compose.Parameters;
 using Core.AlgoFormat.Compose.ReflectionProxy;
 using Core.AlgoFormat.Serialization;
 using Core.AlgoFormat.Sets;
-using Core.Domain.Primitives;
 
 namespace Core.AlgoFormat.Compose
 {

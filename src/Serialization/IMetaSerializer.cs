@@ -1,6 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
-using Newtonsoft.Json;
 
 namespace Core.AlgoFormat.Serialization;
 
