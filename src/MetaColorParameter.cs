@@ -20,16 +20,15 @@ public sealed record MetaColorParameter : MetaParameter<Color>
 
     public override Color ParseTypedValue(object value)
     {
-        if (value is Color)
+        if (value is Color color)
         {
-            Color result = (Color)value;
-            return result;
+            return color;
         }
 
         // The TryParse result is ignored, so text that cannot be read returns default(Color)
         // rather than failing; a null value becomes an empty string first.
-        Color.TryParse(Convert.ToString(value) ?? string.Empty, null, out var result1);
-        return result1;
+        Color.TryParse(Convert.ToString(value) ?? string.Empty, null, out var result);
+        return result;
     }
 
     public override string ToString()

@@ -20,19 +20,17 @@ public sealed record MetaFramePeriodParameter : MetaParameter<FramePeriod>
 
     public override FramePeriod ParseTypedValue(object value)
     {
-        if (value is FramePeriod)
+        if (value is FramePeriod framePeriod)
         {
-            FramePeriod result1 = (FramePeriod)value;
-            return result1;
+            return framePeriod;
         }
 
         // A null value becomes an empty string, which then goes to FramePeriod.TryParse like any
         // other text.
         var conversion = Convert.ToString(value) ?? string.Empty;
-        FramePeriod result;
         // A failed parse throws ArgumentOutOfRangeException naming PropertyName and carrying the
         // raw value, so callers must handle unknown periods.
-        if (!Domain.Primitives.FramePeriod.TryParse(conversion, out result))
+        if (!FramePeriod.TryParse(conversion, out var result))
             throw new ArgumentOutOfRangeException(PropertyName, value, "Unexpected parameter value");
         return result;
     }

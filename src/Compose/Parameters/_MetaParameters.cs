@@ -49,15 +49,11 @@ internal abstract class MetaParameterProviderBase<TValue, TMetaParameter> : IMet
             FriendlyName = _parameterAttribute.GetCtorArgumentValue(0, _property.Name),
             GroupName = GetGroupName(_parameterAttribute)
         };
-        TMetaParameter metaParameter2 = WithTypeSpecific(metaParameter);
-        // The record is copied through its MetaParameter<TValue> base type, so the result is cast
-        // back to TMetaParameter.
-        var parameter = (TMetaParameter)((MetaParameter<TValue>)metaParameter2 with
+        TMetaParameter specificParameter = WithTypeSpecific(metaParameter);
+        return specificParameter with
         {
-            DefaultValue = GetParameterTypedValue("DefaultValue", GetFallbackDefaultValue(), metaParameter2)
-        });
-
-        return parameter;
+            DefaultValue = GetParameterTypedValue("DefaultValue", GetFallbackDefaultValue(), specificParameter)
+        };
     }
 
     protected virtual TMetaParameter WithTypeSpecific(TMetaParameter metaParameter) => metaParameter;
