@@ -1,4 +1,3 @@
-using System.Text;
 using Core.Domain.Primitives;
 
 namespace Core.AlgoFormat;
@@ -10,14 +9,6 @@ namespace Core.AlgoFormat;
 [Serializable]
 public sealed record MetaColorParameter : MetaParameter<Color>
 {
-    protected override Type EqualityContract
-    {
-        get
-        {
-            return typeof(MetaColorParameter);
-        }
-    }
-
     public override Color ParseTypedValue(object value)
     {
         if (value is Color color)
@@ -29,45 +20,5 @@ public sealed record MetaColorParameter : MetaParameter<Color>
         // rather than failing; a null value becomes an empty string first.
         Color.TryParse(Convert.ToString(value) ?? string.Empty, null, out var result);
         return result;
-    }
-
-    public override string ToString()
-    {
-        StringBuilder stringBuilder = new StringBuilder();
-        stringBuilder.Append("MetaColorParameter");
-        stringBuilder.Append(" { ");
-        if (PrintMembers(stringBuilder))
-        {
-            stringBuilder.Append(' ');
-        }
-        stringBuilder.Append('}');
-        return stringBuilder.ToString();
-    }
-
-    protected override bool PrintMembers(StringBuilder builder)
-    {
-        return base.PrintMembers(builder);
-    }
-
-    public override int GetHashCode()
-    {
-        return base.GetHashCode();
-    }
-
-    /// <summary>
-    /// A reference match returns true at once, before the base comparison runs.
-    /// </summary>
-    public bool Equals(MetaColorParameter? other)
-    {
-        if (ReferenceEquals(this, other)) return true;
-        return base.Equals(other);
-    }
-
-    private MetaColorParameter(MetaColorParameter original) : base(original)
-    {
-    }
-
-    public MetaColorParameter() 
-    {
     }
 }

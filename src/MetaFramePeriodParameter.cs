@@ -1,4 +1,3 @@
-using System.Text;
 using Core.Domain.Primitives;
 
 namespace Core.AlgoFormat;
@@ -10,14 +9,6 @@ namespace Core.AlgoFormat;
 [Serializable]
 public sealed record MetaFramePeriodParameter : MetaParameter<FramePeriod>
 {
-    protected override Type EqualityContract
-    {
-        get
-        {
-            return typeof(MetaFramePeriodParameter);
-        }
-    }
-
     public override FramePeriod ParseTypedValue(object value)
     {
         if (value is FramePeriod framePeriod)
@@ -33,45 +24,5 @@ public sealed record MetaFramePeriodParameter : MetaParameter<FramePeriod>
         if (!FramePeriod.TryParse(conversion, out var result))
             throw new ArgumentOutOfRangeException(PropertyName, value, "Unexpected parameter value");
         return result;
-    }
-
-    public override string ToString()
-    {
-        StringBuilder stringBuilder = new StringBuilder();
-        stringBuilder.Append("MetaFramePeriodParameter");
-        stringBuilder.Append(" { ");
-        if (PrintMembers(stringBuilder))
-        {
-            stringBuilder.Append(' ');
-        }
-        stringBuilder.Append('}');
-        return stringBuilder.ToString();
-    }
-
-    protected override bool PrintMembers(StringBuilder builder)
-    {
-        return base.PrintMembers(builder);
-    }
-
-    public override int GetHashCode()
-    {
-        return base.GetHashCode();
-    }
-
-    /// <summary>
-    /// A reference match returns true at once, before the base comparison runs.
-    /// </summary>
-    public bool Equals(MetaFramePeriodParameter? other)
-    {
-        if (ReferenceEquals(this, other)) return true;
-        return base.Equals(other);
-    }
-
-    private MetaFramePeriodParameter(MetaFramePeriodParameter original) : base(original)
-    {
-    }
-
-    public MetaFramePeriodParameter() 
-    {
     }
 }
