@@ -71,7 +71,7 @@ namespace Core.AlgoFormat.Compose
         {
             // IsOverlay is read first because GetLines needs it to decide whether lines take part
             // in auto-scaling.
-            var isOverlay = attribute.GetNamedArgumentValue("IsOverlay", false);
+            var isOverlay = attribute.GetNamedArgumentValue(AttributePropertyNames.IndicatorAttribute.IsOverlay, false);
 
             // Lines are materialized before the object initializer because GetClouds checks cloud
             // line names against them, and a lazy sequence would rerun the output validation.
@@ -80,7 +80,7 @@ namespace Core.AlgoFormat.Compose
             // same array.
             var parameters = GetParameters(type, AllowStaticProperties).ToArray();
 
-            var addIndicators = attribute.GetNamedArgumentValue("AddIndicators", false);
+            var addIndicators = attribute.GetNamedArgumentValue(AttributePropertyNames.RobotAttribute.AddIndicators, false);
 
             // Add a warning for each non-public parameter
             ValidateNonPublicParameters(type, this.AllowStaticProperties, warnings);
@@ -108,9 +108,9 @@ namespace Core.AlgoFormat.Compose
                 Video = GetVideo(type, AllowInternals),
 
                 TimeZone = GetTimeZone(attribute),
-                ScalePrecision = attribute.GetNamedArgumentValue<int?>("ScalePrecision", null),
+                ScalePrecision = attribute.GetNamedArgumentValue<int?>(AttributePropertyNames.IndicatorAttribute.ScalePrecision, null),
                 IsOverlay = isOverlay,
-                IsPercentage = attribute.GetNamedArgumentValue("IsPercentage", false),
+                IsPercentage = attribute.GetNamedArgumentValue(AttributePropertyNames.IndicatorAttribute.IsPercentage, false),
 
                 Capabilities = GetCapabilities(attribute).ToArray(),
                 Levels = GetLevels(type).ToArray(),
@@ -121,8 +121,8 @@ namespace Core.AlgoFormat.Compose
                 Sets = sets,
 
                 AddIndicatorsToChart = addIndicators,
-                DefaultSymbolName = attribute.GetNamedArgumentValue<string>("DefaultSymbolName"),
-                DefaultTimeFrame = attribute.GetNamedArgumentValue<string>("DefaultTimeFrame")
+                DefaultSymbolName = attribute.GetNamedArgumentValue<string>(AttributePropertyNames.RobotAttribute.DefaultSymbolName),
+                DefaultTimeFrame = attribute.GetNamedArgumentValue<string>(AttributePropertyNames.RobotAttribute.DefaultTimeFrame)
             };
         }
 
@@ -290,7 +290,7 @@ namespace Core.AlgoFormat.Compose
         {
             // Lines in a non-overlay type always take part in auto-scaling. Only overlays read
             // AutoRescale, which defaults to true.
-            var autoRescale = !isOverlay || attribute.GetNamedArgumentValue("AutoRescale", true);
+            var autoRescale = !isOverlay || attribute.GetNamedArgumentValue(AttributePropertyNames.IndicatorAttribute.AutoRescale, true);
 
             var declaredNames = new HashSet<string>();
             foreach (var pp in type.GetProperties())
@@ -325,11 +325,11 @@ namespace Core.AlgoFormat.Compose
                         PropertyName = pp.Name,
                         Name = friendlyName,
                         IsUsedInAutoScale = autoRescale,
-                        Thickness = outputAttribute.GetNamedArgumentValue("Thickness", 1f),
-                        Style = outputAttribute.GetNamedEnumArgumentValue("LineStyle", MetaLineStyle.Solid),
+                        Thickness = outputAttribute.GetNamedArgumentValue(AttributePropertyNames.OutputAttribute.Thickness, 1f),
+                        Style = outputAttribute.GetNamedEnumArgumentValue(AttributePropertyNames.OutputAttribute.LineStyle, MetaLineStyle.Solid),
                         Color = GetLineColor(outputAttribute),
                         PlotType = GetLinePlotType(outputAttribute),
-                        IsColorCustomizable = outputAttribute.GetNamedArgumentValue("IsColorCustomizable", true)
+                        IsColorCustomizable = outputAttribute.GetNamedArgumentValue(AttributePropertyNames.OutputAttribute.IsColorCustomizable, true)
                     };
 
                     // The name is recorded only after the line is yielded. A duplicate is
@@ -371,8 +371,8 @@ namespace Core.AlgoFormat.Compose
                     Line1Name = line1,
                     Line2Name = line2,
 
-                    Color1 = cloudAttribute.GetNamedColorArgumentValue("FirstColor"),
-                    Color2 = cloudAttribute.GetNamedColorArgumentValue("SecondColor"),
+                    Color1 = cloudAttribute.GetNamedColorArgumentValue(AttributePropertyNames.CloudAttribute.FirstColor),
+                    Color2 = cloudAttribute.GetNamedColorArgumentValue(AttributePropertyNames.CloudAttribute.SecondColor),
 
                     Opacity = GetCloudOpacity(cloudAttribute)
                 };
@@ -385,7 +385,7 @@ namespace Core.AlgoFormat.Compose
         /// </summary>
         private static double GetCloudOpacity(IReflectionCustomAttributeProxy cloudAttribute)
         {
-            var val = cloudAttribute.GetNamedArgumentValue("Opacity", 0.2);
+            var val = cloudAttribute.GetNamedArgumentValue(AttributePropertyNames.CloudAttribute.Opacity, 0.2);
 
             return val < 0d
                 ? 0d
@@ -396,18 +396,18 @@ namespace Core.AlgoFormat.Compose
 
         private static MetaPlotType GetLinePlotType(IReflectionCustomAttributeProxy outputAttribute)
         {
-            bool isHistogram = outputAttribute.GetNamedArgumentValue("IsHistogram", false);
+            bool isHistogram = outputAttribute.GetNamedArgumentValue(AttributePropertyNames.OutputAttribute.IsHistogram, false);
 
             // An explicit PlotType wins. Otherwise IsHistogram picks Histogram over Line.
-            return outputAttribute.GetNamedArgumentValue("PlotType", isHistogram ? MetaPlotType.Histogram : MetaPlotType.Line);
+            return outputAttribute.GetNamedArgumentValue(AttributePropertyNames.OutputAttribute.PlotType, isHistogram ? MetaPlotType.Histogram : MetaPlotType.Line);
         }
 
         private static Core.Domain.Primitives.Color GetLineColor(IReflectionCustomAttributeProxy outputAttribute)
         {
             // The KnownColor enum value's name, for example "Green", is used as the fallback when
             // LineColor is not given.
-            var defaultColorName = outputAttribute.GetNamedEnumArgumentValue("Color", KnownColor.Green).ToString("G");
-            return outputAttribute.GetNamedColorArgumentValue("LineColor", defaultColorName);
+            var defaultColorName = outputAttribute.GetNamedEnumArgumentValue(AttributePropertyNames.OutputAttribute.Color, KnownColor.Green).ToString("G");
+            return outputAttribute.GetNamedColorArgumentValue(AttributePropertyNames.OutputAttribute.LineColor, defaultColorName);
         }
 
         private static IEnumerable<double> GetLevels(IReflectionTypeProxy type)
@@ -429,7 +429,7 @@ namespace Core.AlgoFormat.Compose
         /// </summary>
         private static IEnumerable<MetaCapability> GetCapabilities(IReflectionCustomAttributeProxy attribute)
         {
-            var capability = attribute.GetNamedArgumentValue("AccessRights", MetaCapabilityType.FullTrust);
+            var capability = attribute.GetNamedArgumentValue(AttributePropertyNames.IndicatorAttribute.AccessRights, MetaCapabilityType.FullTrust);
 
             if (capability.HasFlag(MetaCapabilityType.FullTrust))
             {
@@ -459,7 +459,7 @@ namespace Core.AlgoFormat.Compose
         /// </summary>
         private static string GetTimeZone(IReflectionCustomAttributeProxy attribute)
         {
-            var zoneId = attribute.GetNamedArgumentValue("TimeZone", "UTC");
+            var zoneId = attribute.GetNamedArgumentValue(AttributePropertyNames.IndicatorAttribute.TimeZone, "UTC");
 
             try
             {
