@@ -1,8 +1,4 @@
-using Core.AlgoFormat.Compose.ReflectionProxy;
-
 namespace Core.AlgoFormat.Compose;
-
-#pragma warning disable CA1825
 
 /// <summary>
 /// Named-argument names looked up on attributes; these must match the attribute property names
@@ -56,47 +52,4 @@ internal static class AttributePropertyNames
 		public const string DefaultSymbolName = "DefaultSymbolName";
 		public const string DefaultTimeFrame = "DefaultTimeFrame";
 	}
-}
-/// <summary>
-/// </summary>
-public interface ILegacyComposeOptions
-{
-	/// <summary>
-	///     Gets meta provider
-	/// </summary>
-	IMetaProvider MetaProvider { get; }
-
-	/// <summary>
-	///     Creates reflection context
-	/// </summary>
-	/// <returns></returns>
-	IReflectionContext CreateReflectionContext();
-}
-
-/// <summary>
-///     Provides information about custom types inside assemblies
-/// </summary>
-public interface IMetaProvider
-{
-	/// <summary>
-	///     Gets or sets whether to allow access to properties with internal visibility
-	/// </summary>
-	bool AllowInternals { get; set; }
-
-	/// <summary>
-	///     Gets or sets whether to allow access to static properties
-	/// </summary>
-	bool AllowStaticProperties { get; set; }
-
-	/// <summary>
-	///     Gets or sets names of parameter sets
-	/// </summary>
-	string[] ParameterSets { get; set; }
-
-	/// <summary>
-	///     Gets reflection data about custom types and members (properties) from it
-	/// </summary>
-	/// <param name="context" />
-	/// <returns></returns>
-	public ComposeResult ComposeTypes(IReflectionContext context);
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics.CodeAnalysis;
 using System.Text;
 
 namespace Core.AlgoFormat.Bundle;
@@ -74,27 +73,4 @@ public static class BundleConstants
 	///     Formatting declaration of files.
 	/// </summary>
 	internal static readonly byte[] DeclarationAsBytes = DeclarationEncoding.GetBytes(Declaration);
-}
-/// <summary>
-/// </summary>
-public class BundleException : Exception
-{
-	/// <summary>
-	/// </summary>
-	/// <param name="errorCode"></param>
-	/// <param name="message"></param>
-	public BundleException(BundleErrorCode errorCode, string message) : base(message) => ErrorCode = errorCode;
-
-	/// <summary>
-	/// </summary>
-	/// <param name="errorCode"></param>
-	/// <param name="message"></param>
-	/// <param name="innerException"></param>
-	public BundleException(BundleErrorCode errorCode, string message, [AllowNull] Exception innerException) : base(
-		message, innerException) =>
-		ErrorCode = errorCode;
-
-	/// <summary>
-	/// </summary>
-	public BundleErrorCode ErrorCode { get; }
 }
