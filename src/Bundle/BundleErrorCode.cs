@@ -30,48 +30,48 @@ public readonly struct BundleErrorCode : IEquatable<BundleErrorCode>
     /// </summary>
     public string Format() => _code.ToString("CT0000");
 
-    /// <summary> 1. 未处理的异常. </summary>
+    /// <summary> 1. An exception that nothing handled. </summary>
     public static readonly BundleErrorCode UnhandledException = new(1);
 
-    /// <summary> 2. 无法找到对应的算法数据类型. </summary>
+    /// <summary> 2. The assembly holds no algo type. </summary>
     public static readonly BundleErrorCode AlgoTypeNotFound = new(2);
 
-    /// <summary> 3. 同一项目中发现了掺杂多种算法项目 (其中想要的和不想要的都存在). </summary>
+    /// <summary> 3. The assembly holds more than one algo type. </summary>
     public static readonly BundleErrorCode TooManyAlgoTypesFound = new(3);
 
-    /// <summary> 4. 算法目标框架版本不被支持. </summary>
+    /// <summary> 4. The algo's target framework is not supported. </summary>
     public static readonly BundleErrorCode NotSupportedTargetFramework = new(4);
 
-    /// <summary> 5. 算法 SDK 版本不被支持. </summary>
+    /// <summary> 5. The algo's SDK version is not supported. </summary>
     public static readonly BundleErrorCode NotSupportedSdk = new(5);
 
-    /// <summary> 6. 无法成功编译算法. </summary>
+    /// <summary> 6. The algo could not be built. </summary>
     public static readonly BundleErrorCode UnableToPublishAlgo = new(6);
 
-    /// <summary> 100. 算法数据属性包含不被支持的限定符. </summary>
+    /// <summary> 100. A parameter or output property has a modifier that is not supported. </summary>
     public static readonly BundleErrorCode NotSupportedPropertyModifier = new(100);
 
-    /// <summary> 111. 算法属性包含不被支持的类型. </summary>
+    /// <summary> 111. A parameter property has a type that is not supported. </summary>
     public static readonly BundleErrorCode NotSupportedParameterType = new(111);
 
-    /// <summary> 121. 算法输出包含不被支持的类型. </summary>
+    /// <summary> 121. An output property has a type that is not supported. </summary>
     public static readonly BundleErrorCode NotSupportedOutputType = new(121);
 
-    /// <summary> 122. 算法输出包含相同的输出名称. </summary>
+    /// <summary> 122. Two outputs have the same name. </summary>
     public static readonly BundleErrorCode DuplicatedOutputName = new(122);
 
-    /// <summary> 123. 算法输出包含不存在的输出名称. </summary>
+    /// <summary> 123. An output name that is referred to does not exist. </summary>
     public static readonly BundleErrorCode OutputNameNotFound = new(123);
 
-    /// <summary> 201. 不被支持的父级框架. </summary>
+    /// <summary> 201. The parent framework is not supported. </summary>
     public static readonly BundleErrorCode NotSupportedBySimplified = new(201);
 
-    /// <summary> 202. 不被允许在项目中引用自己. </summary>
+    /// <summary> 202. A project may not reference itself. </summary>
     public static readonly BundleErrorCode RecursiveProjectReference = new(202);
 
-    /// <summary> 203. 算法引用的 Manifest 无效. </summary>
+    /// <summary> 203. A reference of the algo could not be found. </summary>
     public static readonly BundleErrorCode ReferenceNotFound = new(203);
 
-    /// <summary> 301. 没有可发布的 File. </summary>
+    /// <summary> 301. A parameter set file cannot be read or does not match the parameters. </summary>
     public static readonly BundleErrorCode SetFileFormatError = new(301);
 }
