@@ -227,14 +227,14 @@ namespace Core.AlgoFormat.Compose
                 using var stream = File.OpenRead(setFilePath);
                 var content = MetaSerializer.Instance.Deserialize<CBotSettingsSetContent>(stream);
                 
-                var jObject = content.Parameters;
+                var fileParameters = content.Parameters;
               
-                // Removing each matched key leaves only the unknown names in jObject. For example,
-                // parameters {A, B} and a file holding {A, B, C} end with {C}, which is then
-                // reported.
+                // Removing each matched key leaves only the unknown names in fileParameters. For
+                // example, parameters {A, B} and a file holding {A, B, C} end with {C}, which is
+                // then reported.
                 foreach (var parameter in parameters)
                 {
-                    if (!jObject.TryGetValue(parameter.PropertyName, out var token))
+                    if (!fileParameters.TryGetValue(parameter.PropertyName, out var rawValue))
                     {
                         throw new BundleException(
                             BundleErrorCode.SetFileFormatError,
@@ -243,16 +243,16 @@ namespace Core.AlgoFormat.Compose
                     }
 
                     // Values are stored in the parsed form the parameter produces, replacing the
-                    // raw tokens from the file.
-                    metaParameters[parameter.PropertyName] = parameter.ParseValue(token);
-                    jObject.Remove(parameter.PropertyName);
+                    // raw values from the file.
+                    metaParameters[parameter.PropertyName] = parameter.ParseValue(rawValue);
+                    fileParameters.Remove(parameter.PropertyName);
                 }
 
-                if (jObject.Count > 0)
+                if (fileParameters.Count > 0)
                 {
                     // Names are sorted so the error message is the same no matter what order the
                     // file lists them in.
-                    var unexpectedArguments = string.Join(", ", jObject.Keys.OrderBy(s => s));
+                    var unexpectedArguments = string.Join(", ", fileParameters.Keys.OrderBy(s => s));
                     throw new BundleException(
                         BundleErrorCode.SetFileFormatError,
                         $"Unexpected parameters ({unexpectedArguments}) are found. Path: \"{setFilePath}\"."
